@@ -45,9 +45,8 @@ namespace VVVV.PluginInterfaces.V2
 
 		public void AssignFrom(IEnumerable<T> items)
 		{
-			var copy = new List<T>(items);
 			slices.Clear();
-			slices.AddRange(copy);
+			slices.AddRange(items);
 		}
 
 		public IEnumerator<T> GetEnumerator() { return slices.GetEnumerator(); }
