@@ -50,11 +50,9 @@ namespace VVVV.Nodes
 				currentpos += FElWidth[i];
 				if (currentpos > FTotWidth[i] ){
 					currentpos = 0.0;
-					
+					currentypos++;
 				}			
 				
-				// Counter is incremented before output, so YOutput runs 1..SpreadMax.
-				currentypos++;
 				FOutput[i] = currentpos;
 				FYOutput[i] = currentypos;
 			}	

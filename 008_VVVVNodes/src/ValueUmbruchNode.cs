@@ -29,8 +29,7 @@ namespace VVVV.Nodes
 		public ISpread<double> FOutput;
 		
 		/// <summary>
-		/// Never reset between calls, so each frame continues from the last slice of the previous
-		/// frame.
+		/// Reset after every evaluation, so each frame starts from zero.
 		/// </summary>
 		double currentpos;
 		
@@ -51,6 +50,7 @@ namespace VVVV.Nodes
 				if (currentpos>FTotWidth[i]) currentpos = 0.0;
 				FOutput[i] = currentpos;
 			}
+			currentpos = 0.0;
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace VVVV.Nodes
 		public void Evaluate(int SpreadMax)
 		{
 			FOutput.SliceCount = SpreadMax;
-			
+			FYOutput.SliceCount = SpreadMax;
 			for (int i = 0; i < SpreadMax; i++)
 			{
 				// The position is summed before output, so the first element is placed at its own
@@ -49,6 +49,7 @@ namespace VVVV.Nodes
 					// element starts at its own width. With widths of 1 and a total of 2.5, the
 					// outputs are 1, 2, 0, 1, 2, 0.
 					currentpos = 0;
+					currentypos++;
 				}
 				FOutput[i] = currentpos;
 				FYOutput[i] = currentypos;

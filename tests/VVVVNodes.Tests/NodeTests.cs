@@ -71,9 +71,9 @@ public class NodeTests
 	}
 
 	[Fact]
-	public void Umbruch006CountsYOutputFromOne()
+	public void Umbruch006CountsWrapsInYOutput()
 	{
-		Frames(Load("006"), "Ëlement Width=1,1,1;TotalWidth=2", "Output: 1, 2, 0 | YOutput: 1, 2, 3");
+		Frames(Load("006"), "Ëlement Width=1,1,1;TotalWidth=2", "Output: 1, 2, 0 | YOutput: 0, 0, 1");
 	}
 
 	[Fact]
@@ -83,17 +83,17 @@ public class NodeTests
 	}
 
 	[Fact]
-	public void Umbruch008CarriesPositionIntoNextFrame()
+	public void Umbruch008StartsEachFrameFromZero()
 	{
 		Frames(Load("008"),
-			"Ëlement Width=1;TotalWidth=2.5", "Output: 1",
-			"", "Output: 2");
+			"Ëlement Width=1,1;TotalWidth=2.5", "Output: 1, 2",
+			"", "Output: 1, 2");
 	}
 
 	[Fact]
-	public void Umbruch009KeepsOneYOutputSlice()
+	public void Umbruch009CountsWrapsInYOutput()
 	{
-		Frames(Load("009"), "Ëlement Width=1,1,1,1;TotalWidth=2.5", "Output: 1, 2, 0, 1 | YOutput: 0");
+		Frames(Load("009"), "Ëlement Width=1,1,1,1;TotalWidth=2.5", "Output: 1, 2, 0, 1 | YOutput: 0, 0, 1, 1");
 	}
 
 	[Fact]
