@@ -57,7 +57,7 @@ namespace VVVV.Nodes
 			// Children are counted before their parent, and the root node itself is counted too.
 			if (node.HasPatch)
 			{
-				foreach (INode2 childnode in node as IEnumerable<INode2>)
+				foreach (INode2 childnode in node)
 				{
 					ProcessNode(childnode);
 				}
@@ -66,9 +66,7 @@ namespace VVVV.Nodes
 			// The first sighting of a type starts its count at 1.
 			if (stats.ContainsKey(systemName))
 			{
-				int i = stats[systemName];
-				i++;
-				stats[systemName] = i;
+				stats[systemName]++;
 			}
 			else
 			{
